@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +10,13 @@ using Xunit;
 // Each test starts on an empty scene, as the engine starts a scene.
 public abstract class Teste
 {
+	static string endereco;
+
 	protected Teste()
 	{
 		Cena.Limpar();
 		CameraMenuMoviment.cameraPos = "";
+		StaticLogin.login = StaticLogin.senha = null;
 	}
 
 	protected static GameObject Objeto(string nome, Transform pai = null, string tag = "Untagged")
@@ -19,4 +25,25 @@ public abstract class Teste
 		o.transform.SetParent(pai);
 		return o;
 	}
+
+	// The site stand-in, in this process on a free port, for HostSite.website.
+	protected static void LigarSite()
+	{
+		if (endereco == null) {
+			TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
+			livre.Start();
+			endereco = "http://localhost:" + ((IPEndPoint)livre.LocalEndpoint).Port + "/";
+			livre.Stop();
+			new Site(endereco);
+		}
+		HostSite.website = endereco;
+	}
+
+	protected static string Pedir(string pagina)
+	{
+		LigarSite();
+		return new HttpClient().GetStringAsync(endereco + pagina).Result;
+	}
+
+	protected static TextMesh Texto(string caminho) => GameObject.Find(caminho).GetComponent<TextMesh>();
 }

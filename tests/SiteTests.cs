@@ -1,0 +1,15 @@
+using Xunit;
+
+// The site stand-in's rules that the menu's jobs rest on.
+public class SiteTests : Teste
+{
+	[Fact]
+	public void CadastroPedeTodosOsCamposENomeLivre()
+	{
+		Assert.Equal("Erro: Preencha todos os campos;", Pedir("conn/cadastrar.php?nome=davi&senha=1&confirmarSenha=1&email=d%40a.com"));
+		Assert.StartsWith("Ok:", Pedir("conn/cadastrar.php?nome=davi&senha=1&confirmarSenha=1&email=d%40a.com&estado=MG"));
+		Assert.Equal("Erro: Este nome já está cadastrado;", Pedir("conn/cadastrar.php?nome=davi&senha=2&confirmarSenha=2&email=e%40a.com&estado=MG"));
+		Assert.StartsWith("Ok:", Pedir("conn/login.php?login=davi&senha=1"));
+		Assert.StartsWith("Erro:", Pedir("conn/login.php?login=eva&senha=1"));
+	}
+}
