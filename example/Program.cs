@@ -41,12 +41,12 @@ public static class Program
 		Clicar("placa/botoes/Questões_Legislação");
 		OrganizarQuestoes questoes = GameObject.Find("placa/Questions").GetComponent<OrganizarQuestoes>();
 		Cena.QuadrosAte(() => questoes.pergunta.Length > 0);
-		while (GameObject.Find("placa/Questions") != null) {
+		while (questoes.gameObject.activeSelf) {
 			Cena.Quadro();
 			Mostrar("questão " + (questoes.q + 1), "placa/Questions/Pergunta", "placa/Questions/Awnser_a", "placa/Questions/Awnser_b", "placa/Questions/Awnser_c", "placa/Questions/Awnser_d", "placa/Questions/Awnser_e");
 			int q = questoes.q;
 			Clicar("placa/Questions/Awnser_a");
-			Cena.QuadrosAte(() => questoes.q != q || GameObject.Find("placa/Questions") == null);
+			Cena.QuadrosAte(() => questoes.q != q || !questoes.gameObject.activeSelf);
 		}
 		Mostrar("fim da prova", "placa/enviarPontuacao/MSG_RANK");
 		Cena.QuadrosAte(() => Application.loadedLevelName != "");

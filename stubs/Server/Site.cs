@@ -4,6 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -12,6 +14,9 @@ using System.Web;
 public class Site
 {
 	Dictionary<string, string> senhas = new Dictionary<string, string>();
+	List<string> ranking = new List<string>();
+	// One question a line: the modalidade, a tab, then the record as the game reads it.
+	string[] perguntas = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "perguntas.txt"));
 	HttpListener ouvinte = new HttpListener();
 
 	public static void Main(string[] args)
@@ -49,6 +54,10 @@ public class Site
 				return Cadastrar(campos["nome"], campos["senha"], campos["confirmarSenha"], campos["email"], campos["estado"]);
 			case "/conn/login.php":
 				return Logar(campos["login"], campos["senha"]);
+			case "/conn/perguntas.php":
+				return Perguntas(campos["modalidade"] ?? "");
+			case "/conn/insertRank.php":
+				return InserirRank(campos["nome"], campos["pontuacao"], campos["modalidade"]);
 		}
 		return "Erro: Página não encontrada;";
 	}
@@ -70,5 +79,23 @@ public class Site
 		if (login == null || !senhas.TryGetValue(login, out string certa) || certa != senha)
 			return "Erro: Login ou senha incorretos;";
 		return "Ok: Bem-vindo, " + login + ";";
+	}
+
+	// All the questions for an empty modalidade.
+	string Perguntas(string modalidade)
+	{
+		string[] registros = perguntas.Where(p => modalidade == "" || p.StartsWith(modalidade + "\t"))
+			.Select(p => p.Substring(p.IndexOf('\t') + 1) + ";").ToArray();
+		return registros.Length == 0 ? "Erro: Nenhuma pergunta para esta modalidade;" : string.Concat(registros);
+	}
+
+	string InserirRank(string nome, string pontuacao, string modalidade)
+	{
+		if (string.IsNullOrEmpty(nome))
+			return "Erro: Nome não informado;";
+		if (!int.TryParse(pontuacao, out int pontos))
+			return "Erro: Pontuação inválida;";
+		ranking.Add(nome + "|" + pontos + "|" + modalidade);
+		return "Ok: " + nome + ", sua pontuação de " + pontos + " foi registrada;";
 	}
 }

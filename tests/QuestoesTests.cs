@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+// Job 5: the quiz through Bt_pressed, its score sent to the ranking.
+public class QuestoesTests : Teste
+{
+	[Fact]
+	public void ProvaDeLegislacaoEnviaAPontuacaoAoRanking()
+	{
+		Pedir("conn/cadastrar.php?nome=fabi&senha=1234&confirmarSenha=1234&email=f%40a.com&estado=RJ");
+		StaticLogin.login = "fabi";
+		StaticLogin.senha = "1234";
+		Program.MontarMenu();
+		Assert.True(Cena.QuadrosAte(() => GameObject.Find("placa/LOGIN/logado").activeSelf));
+
+		Program.Clicar("placa/botoes/Questões_Legislação");
+		OrganizarQuestoes questoes = GameObject.Find("placa/Questions").GetComponent<OrganizarQuestoes>();
+		Assert.True(Cena.QuadrosAte(() => questoes.pergunta.Length > 0));
+		Assert.Equal("Legislação", questoes.modalidade);
+		Assert.Equal(3, questoes.pergunta.Length);
+		Cena.Quadro();
+		Assert.Equal("A placa de PARE obriga o condutor a", Texto("placa/Questions/Pergunta").text);
+		Assert.Equal("c) parar o veículo antes de seguir", Texto("placa/Questions/Awnser_c").text);
+
+		void Responder(bool certa)
+		{
+			int q = questoes.q;
+			string letra = certa ? questoes.gabarito[q] : questoes.gabarito[q] == "a" ? "b" : "a";
+			Program.Clicar("placa/Questions/Awnser_" + letra);
+			Cena.QuadrosAte(() => questoes.q != q || !questoes.gameObject.activeSelf);
+		}
+		Responder(true);
+		Assert.Equal(1, questoes.respostasAcertadas);
+		Responder(false);
+		Assert.Equal(1, questoes.respostasAcertadas);
+		Assert.True(GameObject.Find("placa/Questions/Awnser_a").GetComponent<BoxCollider>().enabled);
+		Responder(true);
+		Assert.False(questoes.gameObject.activeSelf);
+		Assert.Equal("Pontuaçao: <b>30</b>\n[Carregando...]", Texto("placa/enviarPontuacao/MSG_RANK").text);
+
+		Assert.True(Cena.QuadrosAte(() => Application.loadedLevelName == "Ranking"));
+		Assert.Equal("fabi, sua pontuação de 30 foi registrada", Texto("placa/enviarPontuacao/MSG_RANK").text);
+	}
+}
