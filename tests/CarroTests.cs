@@ -195,4 +195,30 @@ public class CarroTests : Teste
 		Tecla(KeyCode.Escape);
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void ServidorDoVRELigacaoQueFalha()
+	{
+		MontarCarro();
+		Cena.Quadro();
+		camera.startClientAsServer();
+		Cena.Quadro();
+		Assert.True(Network.isServer);
+		Assert.True(camera.infoScreen.activeSelf);
+		Assert.False(camera.win_driveOption.activeSelf);
+		Assert.False(camera.inputIPWindows.activeSelf);
+		Assert.False(camera.menuWindows.activeSelf);
+		Cena.Quadro();
+		Assert.Contains("Connected as Server, ip: 127.0.0.1", GUI.rotulos);
+
+		Cena.Limpar();
+		MontarCarro();
+		Cena.Quadro();
+		camera.ipInput.text = "127.0.0.1";
+		camera.startClientAsClient();
+		Assert.True(camera.connectingWindows.activeSelf);
+		Assert.True(Cena.QuadrosAte(() => camera.msgErro.activeSelf));
+		Assert.False(camera.connectingWindows.activeSelf);
+		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+	}
 }

@@ -103,7 +103,7 @@ namespace UnityEngine
 				string.Format(CultureInfo.InvariantCulture, " {0} {1} {2}", v.x, v.y, v.z))) + "\n";
 			byte[] dados = System.Text.Encoding.UTF8.GetBytes(linha);
 			lock (conexoes)
-				foreach (TcpClient c in conexoes)
+				foreach (TcpClient c in conexoes.Where(c => c.Connected))
 					try { c.GetStream().Write(dados); } catch (IOException) { }
 		}
 
