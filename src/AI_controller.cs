@@ -233,13 +233,13 @@ public class AI_controller : MonoBehaviour
 		pnelRD.position = newPanelPosition;
 		
 		
-		if(Physics.Raycast(wheelRD.transform.position ,-wheelRD.transform.up, out hit, wheelRD.radius + wheelRD.suspensionDistance)){
+		if(Physics.Raycast(wheelRE.transform.position ,-wheelRE.transform.up, out hit, wheelRE.radius + wheelRE.suspensionDistance)){
 			
-			newPanelPosition =  hit.point + (wheelRD.transform.up * wheelRD.radius );
+			newPanelPosition =  hit.point + (wheelRE.transform.up * wheelRE.radius );
 		}else{	
-			newPanelPosition =  wheelRD.transform.position - (wheelRD.transform.up * wheelRD.suspensionDistance);
+			newPanelPosition =  wheelRE.transform.position - (wheelRE.transform.up * wheelRE.suspensionDistance);
 		}
-		pnelRD.position = newPanelPosition;
+		pnelRE.position = newPanelPosition;
 
 	}
 	
