@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -56,15 +54,6 @@ public class CarroTests : Teste
 		camera.PORT = PortaLivre();
 		foreach (GameObject janela in new[] { camera.msgErro, camera.connectingWindows, camera.infoScreen })
 			janela.SetActive(false);
-	}
-
-	static int PortaLivre()
-	{
-		TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
-		livre.Start();
-		int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-		livre.Stop();
-		return porta;
 	}
 
 	static void Tecla(KeyCode tecla)

@@ -30,13 +30,19 @@ public abstract class Teste
 	protected static void LigarSite()
 	{
 		if (endereco == null) {
-			TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
-			livre.Start();
-			endereco = "http://localhost:" + ((IPEndPoint)livre.LocalEndpoint).Port + "/";
-			livre.Stop();
+			endereco = "http://localhost:" + PortaLivre() + "/";
 			new Site(endereco);
 		}
 		HostSite.website = endereco;
+	}
+
+	protected static int PortaLivre()
+	{
+		TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
+		livre.Start();
+		int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+		livre.Stop();
+		return porta;
 	}
 
 	protected static string Pedir(string pagina)
