@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -99,11 +98,7 @@ namespace UnityEngine
 				metodos[(b.GetType(), nome)] = m = b.GetType().GetMethod(nome, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null)
 				return;
-			try {
-				m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
-			} catch (TargetInvocationException e) {
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
 		}
 
 		static bool Pronta(object espera) => espera switch {
