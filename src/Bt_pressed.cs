@@ -87,24 +87,24 @@ public class Bt_pressed : MonoBehaviour
 				
 			}else if(name.StartsWith("Awnser_")){
 				
-				// A hit is when this button's text starts with the answer key for question q. A
-				// hit disables all five answers so it counts once; a miss leaves them active until
-				// nextQuestion.
+				// A hit is when this button's text starts with the answer key for question q. Hit or
+				// miss, all five answers are disabled until nextQuestion, so each question takes one
+				// answer.
 				if(GetComponent<TextMesh>().text.StartsWith (questoes.gabarito[questoes.q])){
 					print ("acertou");
 					questoes.respostasAcertadas++;
-					
-					questoes.transform.Find("Awnser_a").GetComponent<Bt_pressed>().desabilitar();
-					questoes.transform.Find("Awnser_b").GetComponent<Bt_pressed>().desabilitar();
-					questoes.transform.Find("Awnser_c").GetComponent<Bt_pressed>().desabilitar();
-					questoes.transform.Find("Awnser_d").GetComponent<Bt_pressed>().desabilitar();
-					questoes.transform.Find("Awnser_e").GetComponent<Bt_pressed>().desabilitar();
 					
 					
 				}else{
 					print ("Errou");
 					
 				}
+				
+				questoes.transform.Find("Awnser_a").GetComponent<Bt_pressed>().desabilitar();
+				questoes.transform.Find("Awnser_b").GetComponent<Bt_pressed>().desabilitar();
+				questoes.transform.Find("Awnser_c").GetComponent<Bt_pressed>().desabilitar();
+				questoes.transform.Find("Awnser_d").GetComponent<Bt_pressed>().desabilitar();
+				questoes.transform.Find("Awnser_e").GetComponent<Bt_pressed>().desabilitar();
 				
 				StartCoroutine(nextQuestion());
 				

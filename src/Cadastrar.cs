@@ -19,22 +19,28 @@ public class Cadastrar : MonoBehaviour
 	
 	public void cadastrarSe(string login, string senha, string confirmarSenha, string email, string estado){
 		
-		// Every parameter is URL-escaped, with null sent as empty.
-		StartCoroutine(getPHP(host+"?nome="+WWW.EscapeURL(login ?? "")+"&senha="+WWW.EscapeURL(senha ?? "")+"&confirmarSenha="+WWW.EscapeURL(confirmarSenha ?? "")+"&email="+WWW.EscapeURL(email ?? "")+"&estado="+WWW.EscapeURL(estado ?? "")));
+		// Every field goes in a POST form, with null sent as empty, so the passwords stay out of the URL.
+		WWWForm form = new WWWForm();
+		form.AddField("nome", login ?? "");
+		form.AddField("senha", senha ?? "");
+		form.AddField("confirmarSenha", confirmarSenha ?? "");
+		form.AddField("email", email ?? "");
+		form.AddField("estado", estado ?? "");
+		StartCoroutine(getPHP(host, form));
 		// The log line leaves out both password fields.
 		print(host+"?nome="+login+"&email="+email+"&estado="+estado);
 		
 	}
 	
-	public IEnumerator getPHP (string link)
+	public IEnumerator getPHP (string link, WWWForm form)
 	{
-		WWW site = new WWW (link);
+		WWW site = new WWW (link, form);
 		
 		yield return site;
 		
-		// Any reply containing "<html>" is treated as a server failure; OnGUI shows the
-		// maintenance message on its next pass.
-		if (site.text.Contains ("<html>")) {
+		// Any reply containing "<html>", or none at all, is treated as a server failure; OnGUI
+		// shows the maintenance message on its next pass.
+		if (site.text.Contains ("<html>") || site.text == "") {
 			this.data = null;
 			this.errorMsg = true;
 		} else {

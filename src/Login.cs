@@ -26,16 +26,21 @@ public class Login : MonoBehaviour
 	}
 	
 	public void logarSe(string login, string senha){
-		StartCoroutine(getPHP(host+"?login="+WWW.EscapeURL(login ?? "")+"&senha="+WWW.EscapeURL(senha ?? ""), login));
+		// Sent in a POST form, so the password stays out of the URL.
+		WWWForm form = new WWWForm();
+		form.AddField("login", login ?? "");
+		form.AddField("senha", senha ?? "");
+		StartCoroutine(getPHP(host, form, login));
 	}
 	
-	public IEnumerator getPHP (string link, string login)
+	public IEnumerator getPHP (string link, WWWForm form, string login)
 	{
-		WWW site = new WWW (link);
+		WWW site = new WWW (link, form);
 		
 		yield return site;
 		
-		if (site.text.Contains ("<html>")) {
+		// No reply at all is a server failure too.
+		if (site.text.Contains ("<html>") || site.text == "") {
 			this.data = null;
 			this.errorMsg = true;
 		} else {

@@ -56,13 +56,13 @@ public class LoginTests : Teste
 		Assert.Equal("Usuário cadastrado com sucesso", Texto(mensagem + "label_MSG").text);
 		Program.Clicar(mensagem + "Voltar_5");
 		Assert.Equal("Logar-se", CameraMenuMoviment.cameraPos);
-		Assert.StartsWith("Ok:", Pedir("conn/login.php?login=bia&senha=1234"));
+		Assert.StartsWith("Ok:", Pedir("conn/login.php", "login=bia&senha=1234"));
 	}
 
 	[Fact]
 	public void LogarSeEDeslogarSe()
 	{
-		Pedir("conn/cadastrar.php?nome=caio&senha=1234&confirmarSenha=1234&email=caio%40a.com&estado=SP");
+		Pedir("conn/cadastrar.php", "nome=caio&senha=1234&confirmarSenha=1234&email=caio%40a.com&estado=SP");
 		Program.MontarMenu();
 		Program.Clicar("placa/botoes/Logar-se");
 		Program.Digitar(login + "Login_txt", "caio");

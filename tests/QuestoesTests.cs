@@ -7,7 +7,7 @@ public class QuestoesTests : Teste
 	[Fact]
 	public void ProvaDeLegislacaoEnviaAPontuacaoAoRanking()
 	{
-		Pedir("conn/cadastrar.php?nome=fabi&senha=1234&confirmarSenha=1234&email=f%40a.com&estado=RJ");
+		Pedir("conn/cadastrar.php", "nome=fabi&senha=1234&confirmarSenha=1234&email=f%40a.com&estado=RJ");
 		StaticLogin.login = "fabi";
 		StaticLogin.senha = "1234";
 		Program.MontarMenu();
@@ -22,17 +22,19 @@ public class QuestoesTests : Teste
 		Assert.Equal("A placa de PARE obriga o condutor a", Texto("placa/Questions/Pergunta").text);
 		Assert.Equal("c) parar o veículo antes de seguir", Texto("placa/Questions/Awnser_c").text);
 
-		void Responder(bool certa)
+		void Responder(params bool[] cliques)
 		{
 			int q = questoes.q;
-			string letra = certa ? questoes.gabarito[q] : questoes.gabarito[q] == "a" ? "b" : "a";
-			Program.Clicar("placa/Questions/Awnser_" + letra);
+			foreach (bool certa in cliques)
+				Program.Clicar("placa/Questions/Awnser_" + (certa ? questoes.gabarito[q] : questoes.gabarito[q] == "a" ? "b" : "a"));
 			Cena.QuadrosAte(() => questoes.q != q || !questoes.gameObject.activeSelf);
 		}
 		Responder(true);
 		Assert.Equal(1, questoes.respostasAcertadas);
-		Responder(false);
+		// After a miss, a click on the right answer before the next question does not count.
+		Responder(false, true);
 		Assert.Equal(1, questoes.respostasAcertadas);
+		Assert.Equal(2, questoes.q);
 		Assert.True(GameObject.Find("placa/Questions/Awnser_a").GetComponent<BoxCollider>().enabled);
 		Responder(true);
 		Assert.False(questoes.gameObject.activeSelf);

@@ -45,10 +45,11 @@ public abstract class Teste
 		return porta;
 	}
 
-	protected static string Pedir(string pagina)
+	protected static string Pedir(string pagina, string campos)
 	{
 		LigarSite();
-		return new HttpClient().GetStringAsync(endereco + pagina).Result;
+		StringContent formulario = new StringContent(campos, null, "application/x-www-form-urlencoded");
+		return new HttpClient().PostAsync(endereco + pagina, formulario).Result.Content.ReadAsStringAsync().Result;
 	}
 
 	protected static TextMesh Texto(string caminho) => GameObject.Find(caminho).GetComponent<TextMesh>();

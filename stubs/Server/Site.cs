@@ -1,5 +1,5 @@
 // Stand-in for the game's web site (its PHP pages under conn/): a small working replacement that
-// answers GET requests as the scripts read them, text/plain UTF-8, records ending in ';', "Ok: ..."
+// answers requests as the scripts read them, text/plain UTF-8, records ending in ';', "Ok: ..."
 // or "Erro: ..." first. Users and scores live in memory while it runs.
 using System;
 using System.Collections.Generic;
@@ -39,7 +39,8 @@ public class Site
 			HttpListenerContext contexto = ouvinte.GetContext();
 			string resposta;
 			lock (this)
-				resposta = Responder(contexto.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(contexto.Request.Url.Query));
+				resposta = Responder(contexto.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(contexto.Request.Url.Query),
+					HttpUtility.ParseQueryString(new StreamReader(contexto.Request.InputStream).ReadToEnd()));
 			byte[] corpo = Encoding.UTF8.GetBytes(resposta);
 			contexto.Response.ContentType = "text/plain; charset=utf-8";
 			contexto.Response.OutputStream.Write(corpo);
@@ -47,13 +48,14 @@ public class Site
 		}
 	}
 
-	string Responder(string pagina, NameValueCollection campos)
+	// Registration and login read their fields, passwords included, from a POST form only.
+	string Responder(string pagina, NameValueCollection campos, NameValueCollection formulario)
 	{
 		switch (pagina) {
 			case "/conn/cadastrar.php":
-				return Cadastrar(campos["nome"], campos["senha"], campos["confirmarSenha"], campos["email"], campos["estado"]);
+				return Cadastrar(formulario["nome"], formulario["senha"], formulario["confirmarSenha"], formulario["email"], formulario["estado"]);
 			case "/conn/login.php":
-				return Logar(campos["login"], campos["senha"]);
+				return Logar(formulario["login"], formulario["senha"]);
 			case "/conn/perguntas.php":
 				return Perguntas(campos["modalidade"] ?? "");
 			case "/conn/insertRank.php":
