@@ -103,7 +103,8 @@ public class AI_controller : MonoBehaviour
 	void IA_controll()
 	{
 		
-		// While flag is 1, waypoints do not advance and velH and velV keep their last values.
+		// While flag is 1, waypoints do not advance, velH keeps its last value and velV the 0 that
+		// freiar sets.
 		if(flag==0)
 		{
 			getSteer();
@@ -175,6 +176,8 @@ public class AI_controller : MonoBehaviour
 		this.wheelFD.brakeTorque = ammount/4;	
 		this.wheelFE.motorTorque = 0;
 		this.wheelFD.motorTorque = 0;
+		// Kept at 0 while flag is 1, so FixedUpdate does not put the torque back.
+		velV = 0;
 	}
 	
 	public void  stopFreio (){

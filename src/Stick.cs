@@ -60,7 +60,7 @@ public class Stick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDra
 					{
 						rectPos.localPosition = new Vector3(rectPos.localPosition.x, max_Y, 0);
 
-						if (player.getEmpreagemButton())
+						if (player.getEmpreagemButton() && player.getVelV() < 0.5f)
 							player.marcha = -1;
 					}
 					else

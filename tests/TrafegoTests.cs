@@ -75,6 +75,7 @@ public class TrafegoTests : Teste
 	public void BreakPointEDirecaoScriptFreiamOsCarros()
 	{
 		AI_controller ia = CarroIA("ia", Vector3.zero);
+		ia.speed = 100;
 		ia.path_objs = new[] { Objeto("p0").transform, Objeto("p1").transform };
 		ia.path_objs[0].position = new Vector3(0, 0, 20);
 		Collider corpo = ia.GetComponentsInChildren<BoxCollider>()[0];
@@ -94,10 +95,12 @@ public class TrafegoTests : Teste
 		Cena.Quadro();
 		Assert.Equal(80, ia.wheelRD.brakeTorque);
 		Assert.Equal(20, ia.wheelFE.brakeTorque);
+		Assert.Equal(0, ia.wheelFE.motorTorque);
 		Assert.Equal(0, ia.currentPath);
 		lombada.SendMessage("OnTriggerExit", corpo);
 		Cena.Quadro();
 		Assert.Equal(0, ia.wheelRD.brakeTorque);
+		Assert.Equal(100, ia.wheelFD.motorTorque);
 		Assert.Equal(1, ia.currentPath);
 
 		AI_controller outro = CarroIA("outro", new Vector3(30, 0, 0));
