@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6 to 9: the car, its gear stick, its cameras and the VR viewer over the network, in a scene
+// The car, its gear stick, its cameras and the VR viewer over the network, in a scene
 // as the engine gives them.
 public class CarroTests : Teste
 {

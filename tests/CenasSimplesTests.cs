@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 11 to 15: the checkpoint exercise, touch look-around, tap to continue, font size and the
+// The checkpoint exercise, touch look-around, tap to continue, font size and the
 // states list.
 public class CenasSimplesTests : Teste
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 3 and 4: typing in the fields, registration, login and logout, against the site stand-in.
+// Typing in the fields, registration, login and logout, against the site stand-in.
 public class LoginTests : Teste
 {
 	const string login = "placa/LOGIN/efetuar_login/", cadastro = "placa/Cadastro_/Cadastrando/", mensagem = "placa/Cadastro_/ExibirMenssagem/";

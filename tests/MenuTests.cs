@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: menu navigation through Bt_pressed and CameraMenuMoviment.
+// Menu navigation through Bt_pressed and CameraMenuMoviment.
 public class MenuTests : Teste
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: the quiz through Bt_pressed, its score sent to the ranking.
+// The quiz through Bt_pressed, its score sent to the ranking.
 public class QuestoesTests : Teste
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: AI traffic following its paths, and the zones that brake it.
+// AI traffic following its paths, and the zones that brake it.
 public class TrafegoTests : Teste
 {
 	static AI_controller CarroIA(string nome, Vector3 posicao)
