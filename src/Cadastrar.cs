@@ -45,9 +45,7 @@ public class Cadastrar : MonoBehaviour
 			this.errorMsg = true;
 		} else {
 			
-			string myData = site.text;			
-		
-			data = myData.Split(';');
+			data = site.text.Split(';');
 			
 			// Replies end in ';', so the empty piece after it is dropped, e.g. "Ok:1;" becomes
 			// ["Ok:1"].
